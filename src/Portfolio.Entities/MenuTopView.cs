@@ -1,0 +1,33 @@
+namespace Portfolio.Entities
+{
+    using System.ComponentModel;
+    using System.Data.Objects;
+    using System.Data.Objects.DataClasses;
+    using System.Data.EntityClient;
+    using System.Xml.Serialization;
+
+    public class MenuTopView
+    {
+        #region Primitive Properties
+    
+        public virtual int MenuItemID
+        {
+            get;
+            set;
+        }
+    
+        public virtual string Name
+        {
+            get;
+            set;
+        }
+    
+        public virtual string Description
+        {
+            get;
+            set;
+        }
+
+        #endregion
+    }
+}
