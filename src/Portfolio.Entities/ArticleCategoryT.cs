@@ -3,9 +3,9 @@ namespace Portfolio.Entities
     using System;
     using System.Collections.Generic;
     using System.ComponentModel;
-    using System.Data.Objects;
-    using System.Data.Objects.DataClasses;
-    using System.Data.EntityClient;
+    using System.Data.Entity.Core.Objects;
+    using System.Data.Entity.Core.Objects.DataClasses;
+    using System.Data.Entity.Core.EntityClient;
     using System.Xml.Serialization;
 
     public class ArticleCategoryT

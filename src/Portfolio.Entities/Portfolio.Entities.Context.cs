@@ -1,7 +1,7 @@
 namespace Portfolio.Entities
 {
-    using System.Data.Objects;
-    using System.Data.EntityClient;
+    using System.Data.Entity.Core.Objects;
+    using System.Data.Entity.Core.EntityClient;
     
     public class Portfolio3Entities : ObjectContext
     {
