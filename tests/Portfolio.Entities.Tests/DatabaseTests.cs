@@ -73,6 +73,31 @@ namespace Portfolio.Entities.Tests
         }
 
         [Fact]
+        public void QueriesFilterNegateSortDescendingAndTake()
+        {
+            var root = new ArticleCategoryT { Name = Unique("Root") };
+            using (var context = new Portfolio3Entities())
+            {
+                foreach (var seq in new[] { 2, 3, 1 })
+                {
+                    root.ArticleCategoryT1.Add(new ArticleCategoryT { Name = "Child " + seq, SeqCategory = seq });
+                }
+                context.ArticleCategoryTs.AddObject(root);
+                context.SaveChanges();
+            }
+            using (var context = new Portfolio3Entities())
+            {
+                var names = context.ArticleCategoryTs
+                    .Where(c => c.ArticleCategoryIDID == root.ArticleCategoryID && !(c.SeqCategory >= 3))
+                    .OrderByDescending(c => c.SeqCategory)
+                    .Take(2)
+                    .Select(c => c.Name)
+                    .ToList();
+                Assert.Equal(new[] { "Child 2", "Child 1" }, names);
+            }
+        }
+
+        [Fact]
         public void ArticleIsAddedQueriedChangedAndDeleted()
         {
             int articleId;
