@@ -15,4 +15,4 @@ as_postgres() { runuser -u postgres -- psql -v ON_ERROR_STOP=1 -qAt "$@"; }
 [ -n "$(as_postgres -c "SELECT 1 FROM pg_database WHERE datname = 'portfolio3'")" ] ||
   as_postgres -c "CREATE DATABASE portfolio3 OWNER portfolio"
 PGPASSWORD=portfolio psql -h localhost -U portfolio -d portfolio3 -v ON_ERROR_STOP=1 -q \
-  -f src/Portfolio.Entities-Models/ObjectContext/PortfolioModel.sql
+  -f src/Portfolio.Entities/PortfolioModel.sql
