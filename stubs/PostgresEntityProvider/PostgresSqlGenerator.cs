@@ -1,7 +1,7 @@
 // Stand-in EF6 provider for PostgreSQL: turns the command trees EF6 hands it into PostgreSQL SQL.
 // Each relational node becomes one SELECT over its input as a subquery; rows nested in rows are
 // flattened to uniquely named columns, and an ordering is carried up to the outermost SELECT.
-// Constants are sent as parameters. Only the tree shapes that the jobs produce are handled.
+// Constants are sent as parameters. Only the tree shapes that this library produces are handled.
 using System;
 using System.Collections.Generic;
 using System.Data.Entity.Core.Common.CommandTrees;

@@ -6,7 +6,7 @@ using Xunit;
 
 namespace Portfolio.Entities.Tests
 {
-    // Jobs 1 to 7 against the database that db/setup.sh prepares. Each test makes its own rows.
+    // Queries and saves against the database that db/setup.sh prepares. Each test makes its own rows.
     public class DatabaseTests
     {
         private static string Unique(string name)

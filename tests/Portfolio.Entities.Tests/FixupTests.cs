@@ -3,7 +3,7 @@ using Xunit;
 
 namespace Portfolio.Entities.Tests
 {
-    // Job 8: both ends of a relationship and its FK stay in step, with no database.
+    // Both ends of a relationship and its FK stay in step, with no database.
     public class FixupTests
     {
         [Fact]
